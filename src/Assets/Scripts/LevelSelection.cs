@@ -1,0 +1,402 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class LevelSelection : MonoBehaviour
+{	
+	public GUITexture Level1 ;
+		public Texture _level1 ;
+				public GUITexture Level2 ;
+				public GUITexture Level3 ;
+				public GUITexture Level4 ;
+				public GUITexture Level5 ;
+				public GUITexture Level6 ;
+				public GUITexture Level7 ;
+				public GUITexture Level8 ;
+				public GUITexture Level9 ;
+				public GUITexture Level10 ;
+				public GUITexture Level11 ;
+				public GUITexture Level12 ;
+				public GUITexture Level13 ;
+				public GUITexture Level14 ;
+				public GUITexture Level15 ;
+				public GUITexture Level16 ;
+				public GUITexture Level17 ;
+				public GUITexture Level18 ;
+				public GUITexture Level19 ;
+				public GUITexture Level20 ;
+				public Texture _level2 ;
+				public Texture _level3 ;
+				public Texture _level4 ;
+				public Texture _level5 ;
+				public Texture _level6 ;
+				public Texture _level7 ;
+				public Texture _level8 ;
+				public Texture _level9 ;
+				public Texture _level10 ;
+				public Texture _level11 ;
+				public Texture _level12 ;
+				public Texture _level13 ;
+				public Texture _level14 ;
+				public Texture _level15 ;
+				public Texture _level16 ;
+				public Texture _level17 ;
+				public Texture _level18 ;
+				public Texture _level19 ;
+				public Texture _level20 ;
+						public Texture _level2_glow ;
+				public Texture _level3_glow ;
+				public Texture _level4_glow ;
+				public Texture _level5_glow ;
+				public Texture _level6_glow ;
+				public Texture _level7_glow ;
+				public Texture _level8_glow ;
+				public Texture _level9_glow ;
+				public Texture _level10_glow ;
+				public Texture _level11_glow ;
+				public Texture _level12_glow ;
+				public Texture _level13_glow ;
+				public Texture _level14_glow ;
+				public Texture _level15_glow ;
+				public Texture _level16_glow ;
+				public Texture _level17_glow ;
+				public Texture _level18_glow ;
+				public Texture _level19_glow ;
+				public Texture _level20_glow ;
+			public GUITexture Back_Bttn ;
+		public Texture _BackBttn ;	
+		public GUITexture Sound_Bttn ;
+	public Texture Sound_on ;
+	public Texture Sound_off ;
+		
+		[System.NonSerialized]
+		public static bool sound ;
+		
+		public int Back_Screen = new int();
+				public int Level_1 = new int();
+				public int Level_2 = new int();
+				public int Level_3 = new int();
+				public int Level_4 = new int();
+				public int Level_5 = new int();
+				public int Level_6 = new int();
+				public int Level_7 = new int();
+				public int Level_8 = new int();
+				public int Level_9 = new int();
+				public int Level_10 = new int();
+				public int Level_11 = new int();
+				public int Level_12 = new int();
+				public int Level_13 = new int();
+				public int Level_14 = new int();
+				public int Level_15 = new int();
+				public int Level_16 = new int();
+				public int Level_17 = new int();
+				public int Level_18 = new int();
+				public int Level_19 = new int();
+				public int Level_20 = new int();
+		public AudioClip audio_clip ;
+				
+	
+	public virtual void Awake (){
+	sound = true ;
+	Sound_Bttn.texture = Sound_on ;
+	}
+	
+	public virtual void Start (){
+	Debug.Log (("LEVEL COUNT "+PlayerData.getLevel()));
+	if (PlayerData.getLevel() == 0){
+	LevelManager.current_level = LEVEL.ONE ;
+	PlayerData.SetLevel(3);
+	}else{
+	int count = PlayerData.getLevel();
+	Debug.Log (("COUNT "+count));
+	for(int i=4; i<=count; i++) {
+	if (i==4)
+	Level2.texture = _level2 ;
+	if (i == 5)
+	Level3.texture = _level3 ;
+	if (i == 6)
+	Level4.texture = _level4 ;
+	if (i == 7)
+	Level5.texture = _level5 ;
+	if (i == 8)
+	Level6.texture = _level6 ;
+	if (i == 9)
+	Level7.texture = _level7 ;
+	if (i == 10)
+	Level8.texture = _level8 ;
+	if (i == 11)
+	Level9.texture = _level9 ;
+	if (i == 12)
+	Level10.texture = _level10 ;
+	if (i == 13)
+	Level11.texture = _level11 ;
+	if (i == 14)
+	Level12.texture = _level12 ;
+	if (i == 15)
+	Level13.texture = _level13 ;
+	if (i == 16)
+	Level14.texture = _level14 ;
+	if (i == 17)
+	Level15.texture = _level15 ;
+	if (i == 18)
+	Level16.texture = _level16 ;
+	if (i == 19)
+	Level17.texture = _level17 ;
+	if (i == 20)
+	Level18.texture = _level18 ;
+	if (i == 21)
+	Level19.texture = _level19 ;
+	if (i == 22)
+	Level20.texture = _level20 ;
+	}
+	}
+	}
+	
+	public virtual void Update (){
+	bool b = true ;
+	if (Input.GetMouseButtonDown(0)) {
+	if (Level1.HitTest(Input.mousePosition)){
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level1.texture = _level1 ;
+	StartCoroutine (LoadGamePlay(0.5f));
+	}
+	if (Level2.texture == _level2 && Level2.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level2.texture = _level2_glow ;
+	StartCoroutine (LoadLevel2(0.5f));
+	}
+	if (Level3.texture == _level3 && Level3.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level3.texture = _level3_glow ;
+	StartCoroutine (LoadLevel3(0.5f));
+	}
+	if (Level4.texture == _level4 && Level4.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level4.texture = _level4_glow ;
+	StartCoroutine (LoadLevel4(0.5f));
+	}
+	if (Level5.texture == _level5 && Level5.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level5.texture = _level5_glow ;
+	StartCoroutine (LoadLevel5(0.5f));
+	}
+	if (Level6.texture == _level6 && Level6.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level6.texture = _level6_glow ;
+	StartCoroutine (LoadLevel6(0.5f));
+	}
+	if (Level7.texture == _level7 && Level7.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level7.texture = _level7_glow ;
+	StartCoroutine (LoadLevel7(0.5f));
+	}
+	if (Level8.texture == _level8 && Level8.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level8.texture = _level8_glow ;
+	StartCoroutine (LoadLevel8(0.5f));
+	}
+	if (Level9.texture == _level9 && Level9.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level9.texture = _level9_glow ;
+	StartCoroutine (LoadLevel9(0.5f));
+	}
+	if (Level10.texture == _level10 && Level10.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level10.texture = _level10_glow ;
+	StartCoroutine (LoadLevel10(0.5f));
+	}
+	if (Level11.texture == _level11 && Level11.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level11.texture = _level11_glow ;
+	StartCoroutine (LoadLevel11(0.5f));
+	}
+	if (Level12.texture == _level12 && Level12.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level12.texture = _level12_glow ;
+	StartCoroutine (LoadLevel12(0.5f));
+	}
+	if (Level13.texture == _level13 && Level13.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level13.texture = _level13_glow ;
+	StartCoroutine (LoadLevel13(0.5f));
+	}
+	if (Level14.texture == _level14 && Level14.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level14.texture = _level14_glow ;
+	StartCoroutine (LoadLevel14(0.5f));
+	}
+	if (Level15.texture == _level15 && Level15.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level15.texture = _level15_glow ;
+	StartCoroutine (LoadLevel15(0.5f));
+	}
+	if (Level16.texture == _level16 && Level16.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level16.texture = _level16_glow ;
+	StartCoroutine (LoadLevel16(0.5f));
+	}
+	if (Level17.texture == _level17 && Level17.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level17.texture = _level17_glow ;
+	StartCoroutine (LoadLevel17(0.5f));
+	}
+	if (Level18.texture == _level18 && Level18.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level18.texture = _level18_glow ;
+	StartCoroutine (LoadLevel18(0.5f));
+	}
+	if (Level19.texture == _level19 && Level19.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level19.texture = _level19_glow ;
+	StartCoroutine (LoadLevel19(0.5f));
+	}
+	if (Level20.texture == _level20 && Level20.HitTest(Input.mousePosition)) {
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Level20.texture = _level20_glow ;
+	StartCoroutine (LoadLevel20(0.5f));
+	}
+	}
+	if (Input.GetMouseButtonDown(0)) {
+	if (Back_Bttn.HitTest(Input.mousePosition)){
+	if(sound ==  b)
+	audio.PlayOneShot (audio_clip);
+	Back_Bttn.texture = _BackBttn ;
+	StartCoroutine (BackLevel(0.5f));
+	}
+	if (Sound_Bttn.HitTest(Input.mousePosition))
+	sound = ! sound ;
+	}
+	if(sound)
+	Sound_Bttn.texture = Sound_on ;
+	if(!sound)
+	Sound_Bttn.texture = Sound_off ;
+	}
+	
+	public virtual IEnumerator  LoadGamePlay ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_1;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+	
+	public virtual IEnumerator  BackLevel ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Back_Screen;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+	
+	public virtual IEnumerator  LoadLevel2 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_2;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel3 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_3;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel4 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_4;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel5 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_5;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel6 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_6;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel7 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_7;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel8 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_8;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel9 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_9;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel10 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_10;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel11 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_11;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel12 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_12;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel13 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_13;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel14 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_14;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel15 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_15;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel16 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_16;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel17 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_17;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel18 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_18;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel19 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_19;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+		public virtual IEnumerator  LoadLevel20 ( float time  ){
+		yield return  new WaitForSeconds(time);
+ 		Preloader.level_int = Level_20;
+		Application.LoadLevel(Preloader.perloader_int);
+	}
+}
