@@ -97,6 +97,9 @@ public class JobTests
 		preloader = game.preloader;
 		Assert.Equal(50, preloader.percentageLoaded);
 		Assert.Equal(23, Application.loadedLevel);
+		Application.streamProgress = 1;
+		game.Frames(3);
+		Assert.Equal(3, game.scene);
 	}
 
 	[Fact]

@@ -37,7 +37,7 @@ public class Preloader : MonoBehaviour
 				framePointer = (framePointer + 1);
 				if (framePointer == (texture.Length - 1)) {
 				process_count = (process_count + 1);
-					if (process_count == 3) {
+					if (process_count >= 3) {
 						if (Application.GetStreamProgressForLevel(level_int) == 1) {
 							yield return new WaitForSeconds(2);
 							Application.LoadLevel(level_int);
