@@ -80,14 +80,12 @@ public class Car_Controller : MonoBehaviour
 		wheel_FR_Trans.Rotate ( (wheel_FR.rpm / 60 * 360) * Time.deltaTime, 0, 0);
 		wheel_RL1_Trans.Rotate ( (wheel_RL1.rpm / 60 * 360) * Time.deltaTime, 0, 0);
 		wheel_RR1_Trans.Rotate ( (wheel_RR1.rpm / 60 * 360) * Time.deltaTime, 0, 0);
-		float a = (wheel_FL.steerAngle - wheel_FL_Trans.localEulerAngles.z) ;
-		 Vector3 v = wheel_FL_Trans.localEulerAngles;
-		v.y = a;
-		wheel_FL_Trans.localEulerAngles = v;
-		float x = (wheel_FR.steerAngle - wheel_FR_Trans.localEulerAngles.z) ;
-		Vector3 y = wheel_FR_Trans.localEulerAngles;
-		y.y = x;
-		wheel_FR_Trans.localEulerAngles = y;
+		Vector3 leftAngles = wheel_FL_Trans.localEulerAngles;
+		leftAngles.y = wheel_FL.steerAngle - wheel_FL_Trans.localEulerAngles.z;
+		wheel_FL_Trans.localEulerAngles = leftAngles;
+		Vector3 rightAngles = wheel_FR_Trans.localEulerAngles;
+		rightAngles.y = wheel_FR.steerAngle - wheel_FR_Trans.localEulerAngles.z;
+		wheel_FR_Trans.localEulerAngles = rightAngles;
 	}
 	
 		public virtual void Controle ()
@@ -146,8 +144,7 @@ currentsteerangle *= ((SteeringControl)joystickControl.GetComponent(typeof(Steer
 		 }
 		  public virtual void Handbrake ()
 		  {
-		  bool a = true ;
-		if ((Input.GetButton("Jump")) || (TouchControl.handbrake == a))
+		if ((Input.GetButton("Jump")) || (TouchControl.handbrake))
 			braked = true ;
 			else
 			braked = false ;
