@@ -1,11 +1,11 @@
-// One test a job of ../shared/jobs.md, each playing the scripts through the example's Game.
+// One test for each thing the scripts do, each playing them through the example's Game.
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class ScriptTests
 {
 	// The scripts and the stand-in keep static state: each test starts as a fresh install would.
-	public JobTests()
+	public ScriptTests()
 	{
 		PlayerPrefs.DeleteAll();
 		Game.Touch();
