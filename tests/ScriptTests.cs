@@ -48,7 +48,7 @@ public class ScriptTests
 		Assert.Equal(Game.LevelSelectionScene, game.scene);
 		game.Frames(0.2f);
 		Assert.Equal(4, Preloader.level_int);
-		Assert.Equal(23, game.scene);
+		Assert.Equal(Preloader.perloader_int, game.scene);
 	}
 
 	[Fact]
@@ -60,7 +60,7 @@ public class ScriptTests
 		Assert.Same(menu._BackBttn, menu.Back_Bttn.texture);
 		game.Frames(0.6f);
 		Assert.Equal(Game.CarChoiceScene, Preloader.level_int);
-		Assert.Equal(23, game.scene);
+		Assert.Equal(Preloader.perloader_int, game.scene);
 	}
 
 	[Fact]
@@ -81,22 +81,22 @@ public class ScriptTests
 	public void LoadingScreenLoadsTheLevelAfterThreeCyclesOnlyOnceItIsStreamed()
 	{
 		Preloader.level_int = 3;
-		Game game = new Game(23);
+		Game game = new Game(Preloader.perloader_int);
 		Preloader preloader = game.preloader;
 		game.Frames(3 * Game.FrameTime);
 		Assert.Same(preloader.texture[0], preloader.loading_gui_texture.texture);
 		game.Frames(24 * Game.FrameTime + 1.8f);
 		Assert.Equal(3, preloader.process_count);
-		Assert.Equal(23, game.scene);
+		Assert.Equal(Preloader.perloader_int, game.scene);
 		game.Frames(0.4f);
 		Assert.Equal(3, game.scene);
 
 		Application.streamProgress = 0.5f;
-		game = new Game(23);
+		game = new Game(Preloader.perloader_int);
 		game.Frames(3);
 		preloader = game.preloader;
 		Assert.Equal(50, preloader.percentageLoaded);
-		Assert.Equal(23, Application.loadedLevel);
+		Assert.Equal(Preloader.perloader_int, Application.loadedLevel);
 		Application.streamProgress = 1;
 		game.Frames(3);
 		Assert.Equal(3, game.scene);
